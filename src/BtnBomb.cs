@@ -1,0 +1,67 @@
+using UnityEngine;
+
+/// <summary>
+/// Bomb consumable button. Slot 0 of consumablesAmount holds the bomb count.
+/// </summary>
+public class BtnBomb : MonoBehaviour {
+
+	public UILabel ammoText;
+
+	private LevelInfo levelData;
+	
+	void OnEnable (){
+		Messenger.AddListener("GameIntroDone", OnGameIntroDone);
+		Messenger.AddListener<GameObject>("PlayerDie", OnPlayerDie);
+	}
+	
+	void Start (){
+		GUIInterface guiInterface = transform.root.GetComponent<GUIInterface>();
+		levelData = guiInterface.levelData;	//directly get LevelInfo for better performance
+		
+		
+		// The button can't be tapped until "GameIntroDone", and again after "PlayerDie".
+		GetComponent<Collider>().enabled = false;
+		ammoText.text = "x" + levelData.armoryData.consumablesAmount[0];
+	}
+	
+	void OnGameIntroDone (){
+		GetComponent<Collider>().enabled = true;
+	}
+	
+	void OnPlayerDie (GameObject playerObj){
+		GetComponent<Collider>().enabled = false;
+	}
+	
+	//Called when clicked/tapped
+	void OnClick(){
+		//Really use the bomb
+		if (levelData.playerObject){
+			levelData.playerData.StartBombing();
+		}
+		
+		//update the ammo text
+		ammoText.text = "x" + levelData.armoryData.consumablesAmount[0];
+		// The count is read after StartBombing, so any change it makes shows here. At zero or
+		// below, the button and its label are hidden.
+		if (levelData.armoryData.consumablesAmount[0] <= 0){
+			ammoText.gameObject.active = false;
+			gameObject.active = false;
+		}
+		// This is counted even when there is no player object to bomb with.
+		levelData.scoreData.useBombs += 1;
+	}
+	
+	
+	//Called when pressed/released
+	void OnPress (bool isDown){
+		if (isDown){
+			GetComponent<UISprite>().spriteName = "button_bomb_down.png";
+		}
+		else{
+			GetComponent<UISprite>().spriteName = "button_bomb_up.png";
+		}
+		transform.localScale = new Vector3(60f, 60f, 1f);
+		transform.localPosition = new Vector3(40f, -80f, 0f);
+	}
+	
+}

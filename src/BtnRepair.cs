@@ -1,0 +1,67 @@
+using UnityEngine;
+
+/// <summary>
+/// Repair consumable button. Slot 1 of consumablesAmount holds the repair count.
+/// </summary>
+public class BtnRepair : MonoBehaviour {
+
+	public UILabel ammoText;
+	
+	private LevelInfo levelData;
+	
+	void OnEnable (){
+		Messenger.AddListener("GameIntroDone", OnGameIntroDone);
+		Messenger.AddListener<GameObject>("PlayerDie", OnPlayerDie);
+	}
+	
+	void Start (){
+		
+		GUIInterface guiInterface = transform.root.GetComponent<GUIInterface>();
+		levelData = guiInterface.levelData;	//directly get LevelInfo for better performance
+		
+		// The button can't be tapped until "GameIntroDone", and again after "PlayerDie".
+		GetComponent<Collider>().enabled = false;
+		ammoText.text = "x" + levelData.armoryData.consumablesAmount[1];
+	}
+	
+	void OnGameIntroDone (){
+		GetComponent<Collider>().enabled = true;
+	}
+	
+	void OnPlayerDie (GameObject playerObj){
+		GetComponent<Collider>().enabled = false;
+	}
+	
+	
+	void OnClick(){
+		//Really use the repair
+		if (levelData.playerObject){
+			levelData.playerData.StartRepair();
+		}
+		
+		//update the ammo text
+		ammoText.text = "x" + levelData.armoryData.consumablesAmount[1];
+		// The count is read after StartRepair, so any change it makes shows here. At zero or
+		// below, the button and its label are hidden.
+		if (levelData.armoryData.consumablesAmount[1] <= 0){
+			ammoText.gameObject.active = false;
+			gameObject.active = false;
+		}
+		// This is counted even when there is no player object to repair.
+		levelData.scoreData.useRepair += 1;
+	}
+	
+	
+	//Called when pressed/released
+	void OnPress (bool isDown){
+		if (isDown){
+			GetComponent<UISprite>().spriteName = "button_fieldrepair_down";
+		}
+		else{
+			GetComponent<UISprite>().spriteName = "button_fieldrepair_up";
+		}
+		transform.localScale = new Vector3(60f, 60f, 1f);
+		transform.localPosition = new Vector3(40f, -80f, 0f);
+	}
+	
+}
