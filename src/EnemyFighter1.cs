@@ -1,0 +1,7 @@
+using UnityEngine;
+
+/// <summary>
+/// The EnemyPlane1 fighter, with frontal fire.
+/// </summary>
+public class EnemyFighter1 : RegularEnemy {
+}

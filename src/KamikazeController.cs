@@ -1,0 +1,11 @@
+using UnityEngine;
+
+/// <summary>
+/// The kamikaze attack: sends maxWave waves of kamikaze planes.
+/// </summary>
+public class KamikazeController : MonoBehaviour {
+	
+	public GameObject kamikazePlane;
+	public int maxWave;
+	public int overrideFormation;
+}

@@ -1,0 +1,18 @@
+using UnityEngine;
+
+/// <summary>
+/// The player's totals and rank in the saved game.
+/// </summary>
+public class PlayerRecords : MonoBehaviour {
+	
+	public int totalGold;
+	public int totalMedals;
+	public int totalKills;
+	public int totalMissionsCompleted;
+	public int highestWave;
+	public int numGamePlayed;
+	public int secondsPlayed;
+	public float waveRatio;
+	public string[] rankName = new string[11];
+	public int playerRank;				// 1 to 11
+}
