@@ -4,7 +4,7 @@ using UnityEngine;
 
 namespace Host
 {
-	public static class Scenes
+	public static partial class Scenes
 	{
 		static GameObject[] essentials;
 
@@ -14,6 +14,12 @@ namespace Host
 			Resources.assets.Clear();
 			essentials = new GameObject[] { SavedGame(), Score(), Plugins(), Audio() };
 			Engine.scenes["InfiniteSkyMainMenu"] = MainMenu;
+			Engine.scenes["InfiniteSkyOptionMenu"] = Options;
+			Engine.scenes["InfiniteSkyCreditRoll"] = Credits;
+			Engine.scenes["InfiniteSkyHangarMenu"] = Hangar;
+			Engine.scenes["InfiniteSkyPilotSelect"] = PilotSelect;
+			Engine.scenes["infiniteSkyLoadout"] = Loadout;
+			Engine.scenes["SelectMode"] = SelectMode;
 		}
 
 		static GameObject Essential(string name)

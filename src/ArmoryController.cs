@@ -376,7 +376,7 @@ void OnDisable(){
 		buttonUnequip.SetActiveRecursively(false);
 		}
 		
-		else if(Application.loadedLevelName == "infiniteSkyHangarMenu"){
+		else if(Application.loadedLevelName == "InfiniteSkyHangarMenu"){
 			
 			buttonBuy.SetActiveRecursively(false);
 			buttonEquip.SetActiveRecursively(false);
@@ -397,7 +397,7 @@ void OnDisable(){
 			buttonUnequip.SetActiveRecursively(true);
 		}
 		
-		else if(Application.loadedLevelName == "infiniteSkyHangar"){
+		else if(Application.loadedLevelName == "InfiniteSkyHangarMenu"){
 			buttonBuy.SetActiveRecursively(true);
 			buttonEquip.SetActiveRecursively(true);
 			buttonUnequip.SetActiveRecursively(true);

@@ -14,6 +14,6 @@ public class BtnPilotSelectNext : MonoBehaviour {
         // End pilot selection timing before starting the loadout timing.
         flurryController.EventPilotSelectionMenuOpenEnd();
 		flurryController.EventLoadoutMenuOpenStart();
-        Application.LoadLevel("InfiniteSkyLoadout");
+        Application.LoadLevel("infiniteSkyLoadout");
     }
 }
