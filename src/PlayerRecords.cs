@@ -13,6 +13,6 @@ public class PlayerRecords : MonoBehaviour {
 	public int numGamePlayed;
 	public int secondsPlayed;
 	public float waveRatio;
-	public string[] rankName = new string[11];
+	public string[] rankName = new string[] {"Airman", "Airman First Class", "Sergeant", "Master Sergeant", "Commander", "Lieutenant", "Captain", "Major", "Colonel", "General", "One Who Has No Life"};
 	public int playerRank;				// 1 to 11
 }
