@@ -293,6 +293,7 @@ public class LevelInfo : MonoBehaviour, ITFSMClient {
 		fsmIsRunning = false;
 		Time.timeScale = 1.0f;
 		AudioController.StopAll();
+		saveController.SaveGameEnd(scoreData.wave, Time.timeSinceLevelLoad);
 		Application.LoadLevel("End");
 	}
 	

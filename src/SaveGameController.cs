@@ -109,6 +109,20 @@ public class SaveGameController : MonoBehaviour {
 		PlayerPrefs.Save();
 	}
 	
+	/// <summary>
+	/// At the game's end: the run's records, and the Action-Cam mode unlocked by playing once.
+	/// </summary>
+	public void SaveGameEnd(int wave, float seconds) {
+		recordsData.highestWave = Mathf.Max(recordsData.highestWave, wave);
+		recordsData.waveRatio = (recordsData.waveRatio * recordsData.numGamePlayed + wave) / (recordsData.numGamePlayed + 1);
+		recordsData.numGamePlayed++;
+		recordsData.secondsPlayed += Mathf.RoundToInt(seconds);
+		armoryData.itemBought[6] = true;
+		
+		SavePlayerRecords();
+		SaveArmoryStatus();
+	}
+	
 	private void LoadMissionRecords() {
 		missionsData.totalMissionLevels = 0;
 		for(int i=0; i<missionsData.missions.Count; i++) {

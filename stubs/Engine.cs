@@ -235,6 +235,15 @@ namespace UnityEngine
 			return null;
 		}
 
+		public static GameObject[] FindGameObjectsWithTag(string tag)
+		{
+			List<GameObject> found = new List<GameObject>();
+			foreach (GameObject go in Engine.objects.ToArray())
+				if (go.tag == tag && go.activeInHierarchy)
+					found.Add(go);
+			return found.ToArray();
+		}
+
 		public static GameObject FindGameObjectWithTag(string tag)
 		{
 			foreach (GameObject go in Engine.objects.ToArray())
@@ -298,6 +307,11 @@ namespace UnityEngine
 		public void SendMessage(string methodName, object value)
 		{
 			owner.SendMessage(methodName, value);
+		}
+
+		public void SendMessage(string methodName, object value, SendMessageOptions options)
+		{
+			owner.SendMessage(methodName, value, options);
 		}
 	}
 
@@ -487,6 +501,7 @@ namespace UnityEngine
 				destroyQueue.Clear();
 				Messenger.Cleanup();
 				Application.loadedLevelName = level;
+				Time.levelLoadTime = Time.time;
 			}
 			Debug.Log("Scene: " + level + (additive ? " added" : " loaded"));
 			BeginBuild();

@@ -15,10 +15,15 @@ namespace UnityEngine
 		public static float realtimeSinceStartup;
 		public static float timeScale = 1f;
 		public static int frameCount;
+		internal static float levelLoadTime;
+
+		public static float timeSinceLevelLoad {
+			get { return time - levelLoadTime; }
+		}
 
 		internal static void Reset()
 		{
-			time = deltaTime = unscaledDeltaTime = realtimeSinceStartup = 0;
+			time = deltaTime = unscaledDeltaTime = realtimeSinceStartup = levelLoadTime = 0;
 			timeScale = 1f;
 			frameCount = 0;
 		}
