@@ -42,6 +42,21 @@ public class Bullet : MonoBehaviour {
 		}
 	}
 	
+	/// <summary>
+	/// An enemy's shot: a copy of the prefab from pos along rotation, with the shooter's damage.
+	/// </summary>
+	public static void Shoot(GameObject prefab, Vector3 pos, Quaternion rotation, float damage) {
+		(Instantiate(prefab, pos, rotation) as GameObject).GetComponent<Bullet>().damage = damage;
+	}
+	
+	/// <summary>
+	/// The turn from pos toward the player, or straight back where there is none.
+	/// </summary>
+	public static Quaternion AimAtPlayer(Vector3 pos) {
+		GameObject player = GameObject.FindGameObjectWithTag("Player");
+		return player ? Quaternion.LookRotation(player.transform.position - pos) : Quaternion.Euler(0, 180, 0);
+	}
+	
 	public void Explode() {
 		Destroy(gameObject);
 	}
