@@ -141,6 +141,7 @@ public class PilotSelectController : MonoBehaviour
     /// </summary>
     private void ResetSelection()
     {
+        StopAllCoroutines();
         for (int i = 0; i < 5; i++)
         {
             fullPilot[i].active = false;

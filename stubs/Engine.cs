@@ -112,6 +112,8 @@ namespace UnityEngine
 			if (!Engine.cloning) {
 				inScene = true;
 				Engine.objects.Add(this);
+				if (Engine.building)
+					Engine.built.Add(this);
 			}
 		}
 
@@ -429,6 +431,7 @@ namespace UnityEngine
 		public const float fixedStep = 0.02f;
 		public static readonly Dictionary<string, Action> scenes = new Dictionary<string, Action>();
 		internal static List<GameObject> objects = new List<GameObject>();
+		internal static List<GameObject> built = new List<GameObject>();
 		internal static List<KeyValuePair<Object, float>> destroyQueue = new List<KeyValuePair<Object, float>>();
 		internal static List<AsyncOperation> loading = new List<AsyncOperation>();
 		internal static bool cloning;
@@ -451,6 +454,7 @@ namespace UnityEngine
 					c.destroyed = true;
 			}
 			objects.Clear();
+			built.Clear();
 			destroyQueue.Clear();
 			loading.Clear();
 			touching.Clear();
@@ -472,8 +476,10 @@ namespace UnityEngine
 		public static void EndBuild()
 		{
 			building = false;
-			foreach (GameObject go in objects.ToArray())
-				if (go.activeInHierarchy && !go.destroyed)
+			GameObject[] made = built.ToArray();
+			built.Clear();
+			foreach (GameObject go in made)
+				if (go.activeInHierarchy && !go.destroyed && go.inScene)
 					Activate(go);
 		}
 
