@@ -16,12 +16,20 @@ public abstract class Mission
 	
 	public LevelInfo levelData;
 	
+	/// <summary>
+	/// Subclasses call this first, then read levelData and add their listeners.
+	/// </summary>
 	public virtual void Enable()
 	{
+		enabled = true;
 	}
 	
+	/// <summary>
+	/// Subclasses remove their listeners; Avoidance's timer runs only while enabled.
+	/// </summary>
 	public virtual void Disable()
 	{
+		enabled = false;
 	}
 	
 	public abstract string GetDescription();

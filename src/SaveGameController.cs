@@ -133,6 +133,8 @@ public class SaveGameController : MonoBehaviour {
 		for(int i=0; i<missionsData.currentMissions.Length; i++) {
 			missionsData.currentMissions[i] = PlayerPrefs.GetInt("currentMission" + i, -1);
 		}
+		// Empty slots take the next missions not yet finished; a new save gets the first three.
+		missionsData.FillCurrentMissions();
 	}
 	
 	public void SaveMissionRecords() {

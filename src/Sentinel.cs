@@ -1,7 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Base of the damage-taking missions.
+/// Base of the damage-taking missions: accomplished when the damage of the play reaches a share of
+/// the player's origin health.
 /// </summary>
 [System.Serializable]
 public abstract class Sentinel : Mission
@@ -11,12 +12,35 @@ public abstract class Sentinel : Mission
 	protected float damageCount;
 	protected float originHealth;
 	
+	public override void Enable()
+	{
+		base.Enable();
+		
+		damageCount = 0f;
+		originHealth = levelData.playerData.originHealth;
+		Messenger.AddListener<float>("PlayerTakingDamage", OnPlayerTakingDamage);
+	}
+	
+	public override void Disable()
+	{
+		base.Disable();
+		
+		Messenger.RemoveListener<float>("PlayerTakingDamage", OnPlayerTakingDamage);
+	}
+	
 	public override string GetProgress()
 	{
-		return string.Empty;
+		return damageCount.ToString("N0") + " out of " + (maxHealthPercentage[levelAchieved] * originHealth).ToString("N0") + " damage taken";
 	}
 	
 	protected virtual void OnPlayerTakingDamage(float healthModifier)
 	{
+		// healthModifier is negative for damage.
+		damageCount += -healthModifier;
+		
+		// The count only grows, so it is met once; the mission is disabled when accomplished.
+		if(damageCount >= maxHealthPercentage[levelAchieved] * originHealth) {
+			Messenger.Broadcast<Mission>("MissionAccomplished", this);
+		}
 	}
 }

@@ -448,11 +448,9 @@ namespace UnityEngine
 		/// <summary>Forgets the whole scene and the engine's state, for a fresh start.</summary>
 		public static void Reset()
 		{
-			foreach (GameObject go in objects) {
-				go.destroyed = true;
-				foreach (Component c in go.components)
-					c.destroyed = true;
-			}
+			foreach (GameObject go in objects.ToArray())
+				if (go.transform.parent == null)
+					DestroyNow(go);
 			objects.Clear();
 			built.Clear();
 			destroyQueue.Clear();
