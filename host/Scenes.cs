@@ -20,6 +20,8 @@ namespace Host
 			Engine.scenes["InfiniteSkyPilotSelect"] = PilotSelect;
 			Engine.scenes["infiniteSkyLoadout"] = Loadout;
 			Engine.scenes["SelectMode"] = SelectMode;
+			RegisterPlay();
+			RegisterEnemies();
 		}
 
 		static GameObject Essential(string name)

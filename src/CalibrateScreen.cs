@@ -18,8 +18,9 @@ public class CalibrateScreen : MonoBehaviour
 			// Apply calibration to accelerometer.
 			Player.Idle.defaultY = levelData.optionsData.calibration;
 			
-			// Only the direct children of the pause menu are reactivated, not the menu object
-			// itself, and then this screen hides itself.
+			// The pause menu and its direct children are reactivated (BtnCalibrate hid them all,
+			// and an inactive parent hides its children), and then this screen hides itself.
+			pauseMenu.active = true;
 			foreach(Transform child in pauseMenu.transform)
 			{
 				child.gameObject.active = true;

@@ -34,7 +34,7 @@ namespace Tests
 		public void StartGivesANewSaveItsGoldOnceAndGoesIntoTheGameThenToPilotSelect()
 		{
 			using (Session game = new Session()) {
-				Assert.Contains("Scene Game is not there", game.Run("click Start"));
+				Assert.Contains("Scene: Game loaded", game.Run("click Start"));
 				Assert.Equal(2500, Saved<ArmoryStatus>().playerGold);
 				using (Session again = new Session(game.saveFile)) {
 					Assert.False(Saved<SavedOptions>().firstTimer);
@@ -272,8 +272,8 @@ namespace Tests
 		{
 			using (Session game = new Session()) {
 				string go = game.Run("load SelectMode", "click BtnBasic", "click Classic", "click BtnGo");
-				Assert.Contains("Flurry: EventSelectControllerMode Basic\nFlurry: EventSelectGameMode Classic\nFlurry: EventSelectGameModeMenuOpenEnd\nFlurry: EventLoadingMenuOpenStart\nScene Loading is not there", go);
-				Assert.Contains("EventSelectGameModeMenuOpenEnd\nFlurry: EventLoadoutMenuOpenStart\nScene: infiniteSkyLoadout loaded", game.Run("click BtnBackToLoadout"));
+				Assert.Contains("Flurry: EventSelectControllerMode Basic\nFlurry: EventSelectGameMode Classic\nFlurry: EventSelectGameModeMenuOpenEnd\nFlurry: EventLoadingMenuOpenStart\nScene: Loading loaded", go);
+				Assert.Contains("EventSelectGameModeMenuOpenEnd\nFlurry: EventLoadoutMenuOpenStart\nScene: infiniteSkyLoadout loaded", game.Run("load SelectMode", "click BtnBackToLoadout"));
 			}
 		}
 	}

@@ -17,7 +17,7 @@ namespace Tests
 			string file = Path.GetTempFileName();
 			File.Delete(file);
 			using (Session first = new Session(file)) {
-				Assert.Contains("Scene Game is not there", first.Run("click Start"));
+				Assert.Contains("Scene: Game loaded", first.Run("click Start"));
 				SavedGame().GetComponent<ArmoryStatus>().itemBought[2] = true;
 				SavedGame().GetComponent<SaveGameController>().SaveArmoryStatus();
 				SavedGame().GetComponent<SavedOptions>().optionMusic = false;
