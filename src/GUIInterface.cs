@@ -50,6 +50,8 @@ public class GUIInterface : MonoBehaviour
 	private CoroutineBase spreadShotStopCoroutine;
 	private CoroutineBase invincibleStopCoroutine;
 	private CoroutineBase homingMissileStopCoroutine;
+	private int startGold;
+	private int startMedals;
 
 	[HideInInspector]
 	public LevelInfo levelData;
@@ -80,8 +82,10 @@ public class GUIInterface : MonoBehaviour
 		buttonHalo.active = true;
 		
 		// Refresh user statuses
-		goldText.GetComponent<UILabel>().text = levelData.armoryData.playerGold.ToString();
-		medalsText.GetComponent<UILabel>().text = levelData.recordsData.totalMedals.ToString();
+		startGold = levelData.armoryData.playerGold;
+		startMedals = levelData.recordsData.totalMedals;
+		goldText.GetComponent<UILabel>().text = startGold.ToString();
+		medalsText.GetComponent<UILabel>().text = startMedals.ToString();
 		EquipSpecial();
 		
 		IntroAnim();
@@ -191,9 +195,9 @@ public class GUIInterface : MonoBehaviour
 	
 	void OnGoldChange(int newGold)	// Event "ReceiveGold"
 	{
-		// The event value is added to the stored gold, so it has to be the gold earned this level
-		// and not the new total.
-		goldText.GetComponent<UILabel>().text = (levelData.armoryData.playerGold + newGold).ToString();
+		// The event value is added to the gold at the level's start, so it has to be the gold
+		// earned this level and not the new total; the waves' saves add to the stored gold.
+		goldText.GetComponent<UILabel>().text = (startGold + newGold).ToString();
 	}
 	
 	void OnWaveChange(int newWave)	// Event "WaveChange"
@@ -209,9 +213,9 @@ public class GUIInterface : MonoBehaviour
 	
 	void OnMissionAccomplished(Mission theMission)	// Event "MissionAccomplished"
 	{
-		// Total shown = saved medals + medals this level + this reward, which assumes
-		// scoreData.medals does not yet include the reward.
-		medalsText.GetComponent<UILabel>().text = (levelData.recordsData.totalMedals + levelData.scoreData.medals + theMission.medalReward).ToString();
+		// Total shown = medals at the level's start + medals this level + this reward, which
+		// assumes scoreData.medals does not yet include the reward.
+		medalsText.GetComponent<UILabel>().text = (startMedals + levelData.scoreData.medals + theMission.medalReward).ToString();
 		buttonHalo.active = true;
 		
 		warningController.StartMessage(8);

@@ -63,6 +63,7 @@ public class LevelInfo : MonoBehaviour, ITFSMClient {
 	private UIFilledSprite fadeLayerUI;
 	
 	private CoroutineBase executingFSM;
+	private int[] savedRun = new int[4];
 	#endregion
 	
 	#region Initialization Functions
@@ -222,12 +223,15 @@ public class LevelInfo : MonoBehaviour, ITFSMClient {
 	}
 	
 	private void SaveGameWave() {
-		recordsData.totalGold += scoreData.gold;
-		recordsData.totalMedals += scoreData.medals;
-		recordsData.totalKills += scoreData.kills;
-		recordsData.totalMissionsCompleted += scoreData.missionsCompleted;
+		// Only what the run gained since the last wave's save is added.
+		int[] run = new int[] {scoreData.gold, scoreData.medals, scoreData.kills, scoreData.missionsCompleted};
+		recordsData.totalGold += run[0] - savedRun[0];
+		recordsData.totalMedals += run[1] - savedRun[1];
+		recordsData.totalKills += run[2] - savedRun[2];
+		recordsData.totalMissionsCompleted += run[3] - savedRun[3];
 
-		armoryData.playerGold += scoreData.gold;
+		armoryData.playerGold += run[0] - savedRun[0];
+		savedRun = run;
 
 		saveController.SaveArmoryStatus();
 		saveController.SavePlayerRecords();
@@ -604,8 +608,8 @@ public class LevelInfo : MonoBehaviour, ITFSMClient {
 			
 			AudioController.PlayMusic("Music Normal");
 			
-			// Adds this run's current score values to the saved totals and the armory gold each
-			// time a wave starts.
+			// Adds what this run gained since the last wave to the saved totals and the armory gold
+			// each time a wave starts.
 			theLevel.SaveGameWave();
 		}
 
