@@ -10,23 +10,23 @@ namespace Tests
 	/// <summary>The loading screen, the level's start, tutorial, pause and effects, and the end scene.</summary>
 	public class PlayTests
 	{
-		static T Saved<T>() where T : class
+		internal static T Saved<T>() where T : class
 		{
 			return GameObject.FindGameObjectWithTag("Saved Game").GetComponent<T>();
 		}
 
-		static CurrentScore Score()
+		internal static CurrentScore Score()
 		{
 			return GameObject.Find("Score(Clone)").GetComponent<CurrentScore>();
 		}
 
-		static GameObject Plane()
+		internal static GameObject Plane()
 		{
 			return GameObject.FindGameObjectWithTag("Player");
 		}
 
 		/// <summary>The host on a save file holding these "key\tvalue" lines.</summary>
-		static Session WithSave(params string[] prefs)
+		internal static Session WithSave(params string[] prefs)
 		{
 			string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".txt");
 			File.WriteAllLines(file, prefs);
@@ -34,7 +34,7 @@ namespace Tests
 		}
 
 		/// <summary>The level through the loading screen with these choices, and the tap that starts it.</summary>
-		static string Play(Session game, int control, int mode = 0, int pilot = 0)
+		internal static string Play(Session game, int control, int mode = 0, int pilot = 0)
 		{
 			Score().selectedControl = control;
 			Score().selectedMode = mode;
@@ -43,7 +43,7 @@ namespace Tests
 		}
 
 		/// <summary>The level past its intro, with the tutorial skipped: in the first wave.</summary>
-		static Session InFirstWave()
+		internal static Session InFirstWave()
 		{
 			Session game = WithSave("skipTutorial\t1");
 			Play(game, 1);
