@@ -9,108 +9,89 @@ public static class Messenger
 {
 	public class ListenerException : Exception
 	{
-		public ListenerException(string msg) : base(msg)
+		public ListenerException(string message) : base(message)
 		{
 		}
 	}
 
-	private static Dictionary<string, Delegate> eventTable = new Dictionary<string, Delegate>();
+	// Each message's listeners, as one delegate of one signature.
+	private static Dictionary<string, Delegate> listeners = new Dictionary<string, Delegate>();
 
-	public static void AddListener(string eventType, Callback handler)
+	public static void AddListener(string message, Callback listener)
 	{
-		OnListenerAdding(eventType, handler);
-		eventTable[eventType] = (Callback)eventTable[eventType] + handler;
+		Add(message, listener);
 	}
 
-	public static void AddListener<T>(string eventType, Callback<T> handler)
+	public static void AddListener<T>(string message, Callback<T> listener)
 	{
-		OnListenerAdding(eventType, handler);
-		eventTable[eventType] = (Callback<T>)eventTable[eventType] + handler;
+		Add(message, listener);
 	}
 
-	public static void RemoveListener(string eventType, Callback handler)
+	public static void RemoveListener(string message, Callback listener)
 	{
-		OnListenerRemoving(eventType, handler);
-		eventTable[eventType] = (Callback)eventTable[eventType] - handler;
-		OnListenerRemoved(eventType);
+		Remove(message, listener);
 	}
 
-	public static void RemoveListener<T>(string eventType, Callback<T> handler)
+	public static void RemoveListener<T>(string message, Callback<T> listener)
 	{
-		OnListenerRemoving(eventType, handler);
-		eventTable[eventType] = (Callback<T>)eventTable[eventType] - handler;
-		OnListenerRemoved(eventType);
+		Remove(message, listener);
 	}
 
-	public static void Broadcast(string eventType)
+	public static void Broadcast(string message)
 	{
-		Delegate d;
-		if (eventTable.TryGetValue(eventType, out d) && d != null)
+		Callback call = Listeners(message) as Callback;
+		if (call != null)
 		{
-			Callback callback = d as Callback;
-			if (callback == null)
-			{
-				throw new ListenerException(string.Format("Broadcasting message \"{0}\" with no argument but its listeners take {1}", eventType, d.GetType().Name));
-			}
-			callback();
+			call();
 		}
 	}
 
-	public static void Broadcast<T>(string eventType, T arg1)
+	public static void Broadcast<T>(string message, T arg1)
 	{
-		Delegate d;
-		if (eventTable.TryGetValue(eventType, out d) && d != null)
+		Callback<T> call = Listeners(message) as Callback<T>;
+		if (call != null)
 		{
-			Callback<T> callback = d as Callback<T>;
-			if (callback == null)
-			{
-				throw new ListenerException(string.Format("Broadcasting message \"{0}\" with a {1} but its listeners are of type {2}", eventType, typeof(T).Name, d.GetType().Name));
-			}
-			callback(arg1);
+			call(arg1);
 		}
 	}
 
-	// Forgets every listener.
 	public static void Cleanup()
 	{
-		eventTable.Clear();
+		listeners.Clear();
 	}
 
-	private static void OnListenerAdding(string eventType, Delegate listenerBeingAdded)
+	private static Delegate Listeners(string message)
 	{
-		if (!eventTable.ContainsKey(eventType))
-		{
-			eventTable.Add(eventType, null);
-		}
-		Delegate d = eventTable[eventType];
-		if (d != null && d.GetType() != listenerBeingAdded.GetType())
-		{
-			throw new ListenerException(string.Format("Attempting to add listener with inconsistent signature for event type {0}. Current listeners have type {1} and listener being added has type {2}", eventType, d.GetType().Name, listenerBeingAdded.GetType().Name));
-		}
+		Delegate d;
+		listeners.TryGetValue(message, out d);
+		return d;
 	}
 
-	private static void OnListenerRemoving(string eventType, Delegate listenerBeingRemoved)
+	private static void Add(string message, Delegate listener)
 	{
-		if (!eventTable.ContainsKey(eventType))
+		Delegate d = Listeners(message);
+		if (d != null && d.GetType() != listener.GetType())
 		{
-			throw new ListenerException(string.Format("Attempting to remove listener for type \"{0}\" but Messenger doesn't know about this event type.", eventType));
+			throw new ListenerException(message + ": its listeners take " + d.GetType().Name + ", not " + listener.GetType().Name);
 		}
-		Delegate d = eventTable[eventType];
+		listeners[message] = Delegate.Combine(d, listener);
+	}
+
+	private static void Remove(string message, Delegate listener)
+	{
+		Delegate d = Listeners(message);
+		if (d == null || d.GetType() != listener.GetType())
+		{
+			throw new ListenerException(message + ": no listener of type " + listener.GetType().Name + " to remove");
+		}
+		d = Delegate.Remove(d, listener);
 		if (d == null)
 		{
-			throw new ListenerException(string.Format("Attempting to remove listener with for event type \"{0}\" but current listener is null.", eventType));
+			listeners.Remove(message);
 		}
-		if (d.GetType() != listenerBeingRemoved.GetType())
+		else
 		{
-			throw new ListenerException(string.Format("Attempting to remove listener with inconsistent signature for event type {0}. Current listeners have type {1} and listener being removed has type {2}", eventType, d.GetType().Name, listenerBeingRemoved.GetType().Name));
-		}
-	}
-
-	private static void OnListenerRemoved(string eventType)
-	{
-		if (eventTable[eventType] == null)
-		{
-			eventTable.Remove(eventType);
+			listeners[message] = d;
 		}
 	}
 }

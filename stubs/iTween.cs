@@ -42,19 +42,15 @@ public class iTween : MonoBehaviour
 	private float fromValue;		// start value or alpha
 	private float toValue;			// end value or alpha
 
+	// Keys and values in turn.
 	public static Hashtable Hash(params object[] args)
 	{
-		Hashtable hashTable = new Hashtable(args.Length / 2);
-		if (args.Length % 2 != 0)
+		Hashtable hash = new Hashtable();
+		for (int i = 0; i + 1 < args.Length; i += 2)
 		{
-			Debug.LogError("Tween Error: Hash requires an even number of arguments!");
-			return null;
+			hash[args[i]] = args[i + 1];
 		}
-		for (int i = 0; i < args.Length - 1; i += 2)
-		{
-			hashTable[args[i]] = args[i + 1];
-		}
-		return hashTable;
+		return hash;
 	}
 
 	public static void MoveTo(GameObject target, Hashtable args)
