@@ -25,20 +25,41 @@ namespace Host
 				Fighter<RegularEnemy>("EnemyZeppelin", 4, Vector3.forward, 3, 3, bullet)
 			};
 
+			// The bosses' own values are those of the last defined wave: a boss first drawn past the
+			// defined waves gets its increases on top of them.
 			BossTurret turret = Enemy("BossTurret", "Enemy", 1).AddComponent<BossTurret>();
 			turret.bullet = bullet;
+			turret.health = 175;
+			turret.damage = 8;
+			turret.straightShootCooldown = turret.spreadShootCooldown = 0.25f;
+			turret.straightAttackInterval = turret.spreadAttackInterval = 2.5f;
+			turret.straightShotsPerAttack = turret.spreadShotsPerAttack = 4;
 			BossHorton horton = Enemy("BossHorton", "Untagged", 4).AddComponent<BossHorton>();
 			horton.turret = turret.gameObject;
+			horton.numberOfTurret = 4;
+			horton.attackType = 2;
 			horton.rewards = Rewards(5);
 
 			BossKamikaze plane = Enemy("BossKamikaze", "Enemy", 1).AddComponent<BossKamikaze>();
 			plane.GetComponent<Collider>().isTrigger = true;
+			plane.health = 35;
+			plane.damage = 16;
+			plane.speed = 21;
 			KamikazeController kamikaze = Enemy("KamikazeAttack", "Untagged", 0).AddComponent<KamikazeController>();
 			kamikaze.kamikazePlane = plane.gameObject;
+			kamikaze.maxWave = 6;
+			kamikaze.overrideFormation = 1;
 
 			BossArado arado = Enemy("BossArado", "Enemy", 3).AddComponent<BossArado>();
 			arado.bullet = bullet;
 			arado.rocket = rocket;
+			arado.health = 800;
+			arado.rocketDamage = 24;
+			arado.rocketCooldown = 1.4f;
+			arado.rocketAmmo = 10;
+			arado.damage = 7;
+			arado.gunCooldown = 0.25f;
+			arado.gunType = 2;
 			arado.rewards = Rewards(5);
 			bosses = new GameObject[] { horton.gameObject, kamikaze.gameObject, arado.gameObject };
 		}

@@ -22,8 +22,11 @@ public class BossArado : MonoBehaviour {
 	private LevelInfo levelData;
 	private bool dead;
 	
-	IEnumerator Start() {
+	void Awake() {
 		levelData = GameObject.FindGameObjectWithTag("GameController").GetComponent<LevelInfo>();
+	}
+	
+	IEnumerator Start() {
 		Messenger.Broadcast<GameObject>("BossSpawn", gameObject);
 		
 		Player player = levelData.playerData;

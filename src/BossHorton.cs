@@ -27,7 +27,8 @@ public class BossHorton : MonoBehaviour {
 		Messenger.Broadcast<GameObject>("BossSpawn", gameObject);
 		
 		Player player = levelData.playerData;
-		iTween.MoveTo(gameObject, iTween.Hash("y", player.originPos.y + player.heightLimit + 2, "z", player.originPos.z + 25, "time", 4.0f));
+		// At the height limit, its turrets hanging a unit lower, within the plane's line of fire.
+		iTween.MoveTo(gameObject, iTween.Hash("y", player.originPos.y + player.heightLimit, "z", player.originPos.z + 25, "time", 4.0f));
 	}
 	
 	void Update() {

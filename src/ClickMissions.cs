@@ -70,6 +70,7 @@ void OnClick(){
 		root.GetComponent<HangarController>().hangarState = 8;
 		root.GetComponent<HangarController>().ShowMissions();
 		root.GetComponent<HangarController>().ShowMissionsFrame();
+		root.GetComponent<ButtonController>().MissionsDown();
 	}
 	
 }

@@ -297,6 +297,8 @@ public class LevelInfo : MonoBehaviour, ITFSMClient {
 		fsmIsRunning = false;
 		Time.timeScale = 1.0f;
 		AudioController.StopAll();
+		// What the run gained since the last wave's start is added, as a new wave would.
+		SaveGameWave();
 		saveController.SaveGameEnd(scoreData.wave, Time.timeSinceLevelLoad);
 		Application.LoadLevel("End");
 	}
@@ -552,6 +554,9 @@ public class LevelInfo : MonoBehaviour, ITFSMClient {
 				// From wave 2 on, the wave warning is shown and the FSM coroutine is frozen for 3
 				// s so no enemy spawns under it.
 				warningScript.StartMessage(3);
+				// Paused here as well: DelaySpawn only begins on a later frame, after the FSM's own
+				// step, which could otherwise spawn planes under the warning.
+				theLevel.executingFSM.Pause();
 				CoroutineManager.StartCoroutine(DelaySpawn(3.0f, theLevel.executingFSM));
 			}
 			SetSpawnXPositions(theLevel.playerData);

@@ -114,8 +114,9 @@ public class Player : MonoBehaviour {
 			Fire();
 		}
 		
+		// Through UpdateHealth, so the health bar follows.
 		if(upgrades[0] && health < originHealth && Time.time - lastHit > regenDelay) {
-			health = Mathf.Min(health + regenRate * Time.deltaTime, originHealth);
+			UpdateHealth(regenRate * Time.deltaTime);
 		}
 		if(upgrades[2]) {
 			DrawCoins();
@@ -170,8 +171,10 @@ public class Player : MonoBehaviour {
 	
 	private void DrawCoins() {
 		foreach(GameObject coin in GameObject.FindGameObjectsWithTag("Coin")) {
-			if(Vector3.Distance(coin.transform.position, transform.position) < magnetRadius) {
-				coin.transform.position = Vector3.Lerp(coin.transform.position, transform.position, magnetSpeed * Time.deltaTime / magnetRadius);
+			float distance = Vector3.Distance(coin.transform.position, transform.position);
+			if(distance < magnetRadius) {
+				// magnetSpeed units a second, faster than the coin's own drift, so it is caught.
+				coin.transform.position = Vector3.Lerp(coin.transform.position, transform.position, magnetSpeed * Time.deltaTime / distance);
 			}
 		}
 	}

@@ -83,7 +83,11 @@ public class WarningSplash : MonoBehaviour {
 	void DisableMessage () {
 		messageObj.transform.position = messageOriginPos;
 		messageObj.active = false;
-		Messenger.Broadcast( "WarningFinish" );
+		// Only the warnings (signs 0-2) finish with this message: a power-up or mission sign that
+		// ends while the boss warning waits behind it must not bring the boss before its warning.
+		if(FindSign(messageObj) < 3){
+			Messenger.Broadcast( "WarningFinish" );
+		}
 		// Cleared before draining the queue so PlayMessage will start the next sign.
 		isRunning = false;
 		
