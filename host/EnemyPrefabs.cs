@@ -12,11 +12,7 @@ namespace Host
 		static void RegisterEnemies()
 		{
 			GameObject bullet = (GameObject)Resources.assets["EnemyBullet"];
-			GameObject rocket = Enemy("EnemyRocket", "EnemyBullet", 0.5f);
-			Bullet rocketShot = rocket.AddComponent<Bullet>();
-			rocketShot.speed = 25;
-			rocketShot.lifeTime = 5;
-			rocketShot.GetComponent<Collider>().isTrigger = true;
+			GameObject rocket = Shot("EnemyRocket", "EnemyBullet", 25, 0, 5);
 
 			regularEnemies = new GameObject[] {
 				Fighter<EnemyFighter1>("EnemyPlane1", 8, new Vector3(0, -0.3f, 1), 1, 1, bullet),

@@ -28,7 +28,7 @@ namespace Host
 			PlayAsset("BuffDoubleDamage", "Powerup", 1).AddComponent<BuffDoubleDamage>();
 			PlayAsset("BuffHomingMissile", "Powerup", 1).AddComponent<BuffHomingMissile>();
 			// Health from the armor stars (2 to 4), speed from the speed stars, fire rate from the
-			// power stars, as pilot select shows them.
+			// power stars, as pilot select shows them; the other values are Player's own.
 			PilotPlane("PlayerUS", 100, 10, 0.15f, bullet, laser, flare);
 			PilotPlane("PlayerRUS", 200, 10, 0.25f, bullet, laser, flare);
 			PilotPlane("PlayerUK", 100, 15, 0.25f, bullet, laser, flare);
@@ -295,16 +295,6 @@ namespace Host
 			player.health = health;
 			player.speed = speed;
 			player.fireRate = fireRate;
-			player.movementLimit = 9;
-			player.heightLimit = 5;
-			player.gunSpacing = 0.6f;
-			player.bombDamage = 1000;
-			player.regenDelay = 5;
-			player.regenRate = 5;
-			player.magnetRadius = 8;
-			player.magnetSpeed = 15;
-			player.aboutToStopTime = 3;
-			player.introTime = 3;
 			player.bullet = bullet;
 			player.laser = laser;
 			player.flare = flare;
