@@ -171,8 +171,9 @@ namespace Host
 		}
 
 		/// <summary>
-		/// The pause menu, inactive at start, its buttons its direct children (BtnCalibrate hides the
-		/// whole menu, CalibrateScreen shows its children again); the calibrate screen beside it.
+		/// The pause menu, inactive at start, its buttons and missions list its direct children
+		/// (BtnCalibrate hides the whole menu, CalibrateScreen shows its children again); the calibrate
+		/// screen beside it.
 		/// </summary>
 		static GameObject PauseMenu(GUIInterface hud, GameObject gui)
 		{
@@ -202,23 +203,22 @@ namespace Host
 			screen.pauseMenu = menu;
 			calibrate.calibrateScreen = Inactive(screen.gameObject);
 
-			PauseMissionsList missions = Build.Obj("PauseMissionsList", menu).AddComponent<PauseMissionsList>();
-			GameObject list = missions.gameObject;
-			missions.mission1Title = Build.Label("Mission1Title", list, "").gameObject;
-			missions.mission1Desc = Build.Label("Mission1Desc", list, "").gameObject;
-			missions.mission1Progress = Build.Label("Mission1Progress", list, "").gameObject;
-			missions.mission1Medal = Build.Sprite("Mission1Medal", list, "").gameObject;
-			missions.mission1Icon = Build.Sprite("Mission1Icon", list, "").gameObject;
-			missions.mission2Title = Build.Label("Mission2Title", list, "").gameObject;
-			missions.mission2Desc = Build.Label("Mission2Desc", list, "").gameObject;
-			missions.mission2Progress = Build.Label("Mission2Progress", list, "").gameObject;
-			missions.mission2Medal = Build.Sprite("Mission2Medal", list, "").gameObject;
-			missions.mission2Icon = Build.Sprite("Mission2Icon", list, "").gameObject;
-			missions.mission3Title = Build.Label("Mission3Title", list, "").gameObject;
-			missions.mission3Desc = Build.Label("Mission3Desc", list, "").gameObject;
-			missions.mission3Progress = Build.Label("Mission3Progress", list, "").gameObject;
-			missions.mission3Medal = Build.Sprite("Mission3Medal", list, "").gameObject;
-			missions.mission3Icon = Build.Sprite("Mission3Icon", list, "").gameObject;
+			PauseMissionsList missions = menu.AddComponent<PauseMissionsList>();
+			missions.mission1Title = Build.Label("Mission1Title", menu, "").gameObject;
+			missions.mission1Desc = Build.Label("Mission1Desc", menu, "").gameObject;
+			missions.mission1Progress = Build.Label("Mission1Progress", menu, "").gameObject;
+			missions.mission1Medal = Build.Sprite("Mission1Medal", menu, "").gameObject;
+			missions.mission1Icon = Build.Sprite("Mission1Icon", menu, "").gameObject;
+			missions.mission2Title = Build.Label("Mission2Title", menu, "").gameObject;
+			missions.mission2Desc = Build.Label("Mission2Desc", menu, "").gameObject;
+			missions.mission2Progress = Build.Label("Mission2Progress", menu, "").gameObject;
+			missions.mission2Medal = Build.Sprite("Mission2Medal", menu, "").gameObject;
+			missions.mission2Icon = Build.Sprite("Mission2Icon", menu, "").gameObject;
+			missions.mission3Title = Build.Label("Mission3Title", menu, "").gameObject;
+			missions.mission3Desc = Build.Label("Mission3Desc", menu, "").gameObject;
+			missions.mission3Progress = Build.Label("Mission3Progress", menu, "").gameObject;
+			missions.mission3Medal = Build.Sprite("Mission3Medal", menu, "").gameObject;
+			missions.mission3Icon = Build.Sprite("Mission3Icon", menu, "").gameObject;
 			return Inactive(menu);
 		}
 

@@ -12,6 +12,11 @@ public abstract class Sentinel : Mission
 	protected float damageCount;
 	protected float originHealth;
 	
+	public Sentinel() : base() {
+		medalReward = 2;
+		iconFilename = "icon-misson-survival";
+	}
+	
 	public override void Enable()
 	{
 		base.Enable();

@@ -527,9 +527,11 @@ namespace UnityEngine
 
 			while (fixedTime + fixedStep <= Time.time) {
 				fixedTime += fixedStep;
+				Time.deltaTime = fixedStep;
 				Broadcast("FixedUpdate");
 				Contacts();
 			}
+			Time.deltaTime = dt * Time.timeScale;
 			foreach (Behaviour b in Live()) {
 				if (!b.started && b.owner.activeInHierarchy && b.isEnabled && !b.destroyed) {
 					b.started = true;

@@ -80,7 +80,7 @@ namespace Tests
 				PlayTests.Saved<SavedOptions>().skipTutorial = true;
 				PlayTests.Play(game, 1);
 				game.Run("wait 3.5", "click BtnPause");
-				Assert.Equal(Slots("PauseMissionsList", new[] { "0 out of 10 destroyed", "0 out of 5 destroyed", "0 out of 5 destroyed" }), game.Run("show PauseMissionsList"));
+				Assert.Contains(Slots("", new[] { "0 out of 10 destroyed", "0 out of 5 destroyed", "0 out of 5 destroyed" }), game.Run("show PauseMenu"));
 			}
 		}
 
@@ -122,7 +122,7 @@ namespace Tests
 				ShootDown(game, "EnemyPlane1", 3);
 				Assert.Equal(2, PlayTests.Score().missionsCompleted);
 				game.Run("click BtnPause");
-				string list = game.Run("show PauseMissionsList");
+				string list = game.Run("show PauseMenu");
 				Assert.Contains("Mission1Progress \"[4 out of 10 destroyed]\"", list);
 				Assert.Contains("Mission2Progress \"[5 out of 10 destroyed]\"", list);
 			}

@@ -286,6 +286,7 @@ namespace Tests
 				Assert.DoesNotContain("CalibrateScreen", shown);
 				Assert.Contains("    BtnResume\n", shown);
 				Assert.Contains("    BtnCalibrate\n", shown);
+				Assert.Contains("    Mission1Title \"Destroyer\"\n", shown);
 				game.Run("tilt 0.1 0 0", "click BtnCalibrate", "click CalibrateScreen");
 				Assert.Equal(-0.25f, Saved<SavedOptions>().calibration);
 			}
