@@ -55,12 +55,12 @@ public class Banzai : Mission
 		// counted.
 		if(enemyObj.GetComponent<KamikazeController>()) {
 			surviveCount++;	
-		}
-		
-		// Uses == so the broadcast happens only once. A count already past the target, such as 2
-		// at level 0, never matches again.
-		if(surviveCount == maxKamikaze[levelAchieved]) {
-			Messenger.Broadcast<Mission>("MissionAccomplished", this);
+			
+			// Uses == so the broadcast happens only once. A count already past the target, such as 2
+			// at level 0, never matches again.
+			if(surviveCount == maxKamikaze[levelAchieved]) {
+				Messenger.Broadcast<Mission>("MissionAccomplished", this);
+			}
 		}
 	}
 }

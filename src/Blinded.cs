@@ -54,11 +54,11 @@ public class Blinded : Mission
 		// BossDie fires for every boss type, so the component check keeps out the others.
 		if(bossObj.GetComponent<BossArado>()) {
 			killCount++;	
-		}
-		
-		// Uses == so it broadcasts once. Later kills beyond the target do not announce again.
-		if(killCount == maxKills[levelAchieved]) {
-			Messenger.Broadcast<Mission>("MissionAccomplished", this);
+			
+			// Uses == so it broadcasts once. Later kills beyond the target do not announce again.
+			if(killCount == maxKills[levelAchieved]) {
+				Messenger.Broadcast<Mission>("MissionAccomplished", this);
+			}
 		}
 	}
 }

@@ -40,20 +40,19 @@ public class BurstSentinel : Sentinel
 	
 	protected override void OnPlayerTakingDamage(float healthModifier)
 	{
-		// A hit after the window has ended opens a new window, and that hit's own damage is not
-		// counted.
+		// A hit after the window has ended opens a new window, and that hit's own damage is the
+		// first counted in it.
 		if(Time.time - timer > maxTimer[levelAchieved]) {
 			timer = Time.time;
 			damageCount = 0f;
 		}
-		else {
-			// healthModifier is negative when damage is taken, so it is negated to add up the
-			// damage.
-			damageCount += -healthModifier;
-			
-			if(damageCount >= maxHealthPercentage[levelAchieved] * originHealth) {
-				Messenger.Broadcast<Mission>("MissionAccomplished", this);
-			}
+		
+		// healthModifier is negative when damage is taken, so it is negated to add up the
+		// damage.
+		damageCount += -healthModifier;
+		
+		if(damageCount >= maxHealthPercentage[levelAchieved] * originHealth) {
+			Messenger.Broadcast<Mission>("MissionAccomplished", this);
 		}
 	}
 }

@@ -54,11 +54,11 @@ public class CondorHunter : Mission
 		// BossDie is shared by all bosses, so only those with a BossHorton component are counted.
 		if(bossObj.GetComponent<BossHorton>()) {
 			killCount++;	
-		}
-		
-		// Uses == so it broadcasts once, when the count first reaches the target.
-		if(killCount == maxKills[levelAchieved]) {
-			Messenger.Broadcast<Mission>("MissionAccomplished", this);
+			
+			// Uses == so it broadcasts once, when the count first reaches the target.
+			if(killCount == maxKills[levelAchieved]) {
+				Messenger.Broadcast<Mission>("MissionAccomplished", this);
+			}
 		}
 	}
 }

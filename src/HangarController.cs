@@ -235,8 +235,7 @@ public class HangarController : MonoBehaviour
 		{
 			mission1Title.GetComponent<UILabel>().text = "No mission";
 			mission1Desc.GetComponent<UILabel>().text = "-";
-			// An empty slot hides its medal and icon; nothing in this method turns them back on
-			// when a mission fills the slot later.
+			// An empty slot hides its medal and icon; ChooseMedal and DisplayIcon turn them back on.
 			mission1Medal.active = false;
 			mission1Icon.active = false;
 		}
@@ -281,6 +280,7 @@ public class HangarController : MonoBehaviour
 	/// </summary>
 	private void ChooseMedal(GameObject medalSprite, Mission theMission)
     {
+        medalSprite.active = true;
         switch(theMission.medalReward)
         {
             // Each medal has its own scale because the sprite size comes from the transform;
@@ -295,6 +295,7 @@ public class HangarController : MonoBehaviour
     {
 		UISprite iconImage = iconSprite.GetComponent<UISprite>();
 		
+		iconSprite.active = true;
 		iconImage.spriteName = theMission.iconFilename;
 		// Icons are always drawn at 82x82 whatever the image size.
 		iconImage.transform.localScale = new Vector3(82, 82, 1);

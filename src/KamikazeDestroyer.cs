@@ -55,11 +55,11 @@ public class KamikazeDestroyer : Mission
 		// Matches on the object name, not a component, so renaming the prefab breaks this count.
 		if(bossObj.name.Contains("BossKamikaze")) {
 			killCount++;	
-		}
-		
-		// Uses == so it broadcasts once, at the exact target count.
-		if(killCount == maxKills[levelAchieved]) {
-			Messenger.Broadcast<Mission>("MissionAccomplished", this);
+			
+			// Uses == so it broadcasts once, at the exact target count.
+			if(killCount == maxKills[levelAchieved]) {
+				Messenger.Broadcast<Mission>("MissionAccomplished", this);
+			}
 		}
 	}
 }

@@ -668,7 +668,7 @@ public class LevelInfo : MonoBehaviour, ITFSMClient {
 					// now. The rest stay queued for later ticks. Each spawn in one pass uses a
 					// different shuffled column i.
 					if(enemyQueue.Count + enemiesOnScreen > maxSpawnPosition) {
-						for(int i=0; i<maxSpawnPosition - enemiesOnScreen; i++) {
+						for(int i=0,freeCount=maxSpawnPosition - enemiesOnScreen; i<freeCount; i++) {
 							SpawnEnemy(enemyQueue[0] as GameObject, theLevel, i);	
 							enemyQueue.RemoveAt(0);
 						}

@@ -86,7 +86,7 @@ public class ShieldBlink : MonoBehaviour
     }
     
     void FixedUpdate() {
-    	myTransform.rotation = Quaternion.LookRotation(Camera.mainCamera.transform.position);
+    	myTransform.rotation = Quaternion.LookRotation(Camera.mainCamera.transform.position - myTransform.position);
     	myTransform.localEulerAngles = new Vector3(myTransform.localEulerAngles.x, 180, 0);
     }
 }

@@ -181,7 +181,11 @@ namespace Tests
 		{
 			using (Session game = new Session()) {
 				game.Run("load InfiniteSkyHangarMenu", "click Armory");
+				// Pending, as TryPurchase leaves it: the hangar's buttons are off until the answer.
+				Messenger.Broadcast("OnDisableAllArmoryButton");
+				Assert.DoesNotContain("  Armory [", game.Run("show HangarButtons"));
 				IABAndroid.ReportPurchaseSucceeded(coinsId);
+				Assert.Contains("  Armory [", game.Run("show HangarButtons"));
 				Assert.Contains("Flurry: EventArmoryIAPBought armory Coins10000 $0.99 10000", game.Printed);
 				Assert.Equal("10,000 Coins|$0.99|10000|-|Buy", Item(game, "Coins"));
 				Assert.Equal(10000, PlayerPrefs.GetInt("playerGold"));

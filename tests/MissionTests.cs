@@ -232,17 +232,18 @@ namespace Tests
 				PlainSentinel plain = new PlainSentinel { levelData = level };
 				plain.Enable();
 
-				// Burst: 25 of the pilot's 100 health within 3 s at level 0, the hit that opens the
-				// window not counted. Sentinel: 75 over the play. Avoidance: 15 s without a hit.
+				// Burst: 25 of the pilot's 100 health within 3 s at level 0, counted from the hit
+				// that opens the window. Sentinel: 75 over the play. Avoidance: 15 s without a hit.
 				Send("PlayerTakingDamage", -10f);
-				Send("PlayerTakingDamage", -20f);
 				game.Run("wait 4");
 				Send("PlayerTakingDamage", -20f);
-				Send("PlayerTakingDamage", -9f);
-				Assert.Equal("59 out of 75 damage taken", plain.GetProgress());
+				Send("PlayerTakingDamage", -4f);
+				Assert.Equal("34 out of 75 damage taken", plain.GetProgress());
 				Assert.Empty(done);
 
-				Send("PlayerTakingDamage", -16f);
+				Send("PlayerTakingDamage", -1f);
+				Assert.Equal(new Mission[] { burst }, done);
+				Send("PlayerTakingDamage", -40f);
 				Assert.Equal(new Mission[] { burst, plain }, done);
 				game.Run("wait 14");
 				Assert.Equal(0, Done(avoidance));
