@@ -30,9 +30,9 @@ public class CF19Destroyer : Destroyer
 	/// </summary>
 	protected override void OnEnemyDie(GameObject enemyObj)
 	{
-		EnemyFighter2 cFighter = enemyObj.GetComponent<EnemyFighter2>();
+		EnemyFighter2 eFighter = enemyObj.GetComponent<EnemyFighter2>();
 		
-		if(cFighter) {
+		if(eFighter) {
 			base.OnEnemyDie(enemyObj);
 		}
 	}

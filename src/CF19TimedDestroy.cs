@@ -31,9 +31,9 @@ public class CF19TimedDestroy : TimedDestroy
 	/// </summary>
 	protected override void OnEnemyDie(GameObject enemyObj)
 	{
-		EnemyFighter2 cFighter = enemyObj.GetComponent<EnemyFighter2>();
+		EnemyFighter2 eFighter = enemyObj.GetComponent<EnemyFighter2>();
 		
-		if(cFighter) {
+		if(eFighter) {
 			base.OnEnemyDie(enemyObj);
 		}
 	}

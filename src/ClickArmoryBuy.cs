@@ -30,8 +30,8 @@ public class ClickArmoryBuy : MonoBehaviour {
 		// A negative selectedItem marks a real-money product, and its absolute value is the
 		// purchase id, e.g. -3 buys product 3. No gold changes on this path.
 		if (root.GetComponent<ArmoryController>().selectedItem < 0) {
-			int selectedItem = root.GetComponent<ArmoryController>().selectedItem*-1;
-			SingletonMonoBehaviour<InAppManager>.Instance.TryPurchase( selectedItem );
+			int productId = root.GetComponent<ArmoryController>().selectedItem*-1;
+			SingletonMonoBehaviour<InAppManager>.Instance.TryPurchase( productId );
 		}
 		else{
 			bool isConsumable = false;

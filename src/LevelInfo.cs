@@ -880,15 +880,15 @@ public class LevelInfo : MonoBehaviour, ITFSMClient {
 					
 					bossScript.attackType = theLevel.enemyData.hortonAttackStyle[curWave-1];
 				} else if(bossId == 1) {
-					KamikazeController amScript = bossObject.GetComponent<KamikazeController>();
-					BossKamikaze kamikazeScript = amScript.kamikazePlane.GetComponent<BossKamikaze>();
+					KamikazeController kamikazeControllerScript = bossObject.GetComponent<KamikazeController>();
+					BossKamikaze kamikazeScript = kamikazeControllerScript.kamikazePlane.GetComponent<BossKamikaze>();
 					
-					amScript.maxWave = theLevel.enemyData.kamikazeSpawnCount[curWave-1];
+					kamikazeControllerScript.maxWave = theLevel.enemyData.kamikazeSpawnCount[curWave-1];
 					kamikazeScript.health = theLevel.enemyData.kamikazeHealth[curWave-1];
 					kamikazeScript.damage = theLevel.enemyData.kamikazeDamage[curWave-1];
 					kamikazeScript.speed = theLevel.enemyData.kamikazeSpeed[curWave-1];
 					
-					amScript.overrideFormation = theLevel.enemyData.kamikazeAttackStyle[curWave-1];
+					kamikazeControllerScript.overrideFormation = theLevel.enemyData.kamikazeAttackStyle[curWave-1];
 				} else if(bossId == 2) {
 					BossArado aradoScript = bossObject.GetComponent<BossArado>();
 					aradoScript.health = theLevel.enemyData.aradoHealth[curWave-1];
@@ -907,9 +907,9 @@ public class LevelInfo : MonoBehaviour, ITFSMClient {
 					sideTurretScript.health = sideTurretScript.health + 75;
 					sideTurretScript.damage = sideTurretScript.damage + 1;
 				} else if(bossId == 1) {
-					KamikazeController amScript = bossObject.GetComponent<KamikazeController>();
-					BossKamikaze kamikazeScript = amScript.kamikazePlane.GetComponent<BossKamikaze>();
-					amScript.maxWave = amScript.maxWave + 5;
+					KamikazeController kamikazeControllerScript = bossObject.GetComponent<KamikazeController>();
+					BossKamikaze kamikazeScript = kamikazeControllerScript.kamikazePlane.GetComponent<BossKamikaze>();
+					kamikazeControllerScript.maxWave = kamikazeControllerScript.maxWave + 5;
 					kamikazeScript.health = kamikazeScript.health + 12;
 					kamikazeScript.speed = kamikazeScript.speed + 2.5f;
 				} else if(bossId == 2) {
