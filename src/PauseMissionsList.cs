@@ -106,15 +106,15 @@ public class PauseMissionsList : MonoBehaviour
 		// sprite.
 		switch(theMission.medalReward)
 		{
-		case 1: 
+		case (int)MissionMedal.Bronze:
 			medalSprite.GetComponent<UISprite>().spriteName = "medal1"; 
 			medalSprite.transform.localScale = new Vector3(7.0f, 12.0f, 1.0f);
 			break;
-		case 2:
+		case (int)MissionMedal.Silver:
 			medalSprite.GetComponent<UISprite>().spriteName = "medal2"; 
 			medalSprite.transform.localScale = new Vector3(13.0f, 12.0f, 1.0f);
 			break;
-		case 3:
+		case (int)MissionMedal.Gold:
 			medalSprite.GetComponent<UISprite>().spriteName = "medal3"; 
 			medalSprite.transform.localScale = new Vector3(13.0f, 15.0f, 1.0f);
 			break;

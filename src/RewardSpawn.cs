@@ -69,7 +69,7 @@ public class RewardSpawn
 		}
 		else
 		{
-			Object.Instantiate(reward, new Vector3(Random.Range(-0f, 9f), 0, go.transform.position.z), Quaternion.identity);
+			Object.Instantiate(reward, new Vector3(Random.Range(0f, 9f), 0, go.transform.position.z), Quaternion.identity);
 		}
 	}
 }
