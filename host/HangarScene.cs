@@ -190,7 +190,7 @@ namespace Host
 			root.GetComponent<ButtonController>().buttonEnemy.GetComponent<ClickEnemy>().planePics = hangar.planePics;
 		}
 
-		/// <summary>The missions frame with its three slots; their content is the missions issue's.</summary>
+		/// <summary>The missions frame with its three slots.</summary>
 		static void Missions(HangarController hangar, GameObject root)
 		{
 			GameObject frame = Place(Build.Obj("MissionsFrame", root), 0, -1400);

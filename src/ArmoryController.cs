@@ -258,8 +258,7 @@ public class ArmoryController : MonoBehaviour {
 			}
 			else{
 				if(num < 13){
-					// Items 10-12 read pilotUnlocked[1..3] here, while ShowStamps uses
-					// pilotUnlocked[2..4] for the same items.
+					// Items 10-12 are pilots 1-3, as their stamps 9-11 in ShowStamps.
 					if(!savedGame.GetComponent<ArmoryStatus>().pilotUnlocked[num -9 ]){
 					if(savedGame.GetComponent<ArmoryStatus>().playerGold >= savedGame.GetComponent<ArmoryStatus>().itemPrice[num -1]){
 						buttonBuy.SetActiveRecursively(true);

@@ -2,14 +2,11 @@ using UnityEngine;
 using System.Collections;
 
 /// <summary>
-/// Shield blink.
+/// Shield blink: fades the shield material toward transparent once invincibility is about to end,
+/// and keeps the quad turned toward the camera.
 /// </summary>
 public class ShieldBlink : MonoBehaviour
 {
-    /// <summary>
-    /// Fades the shield material toward transparent once invincibility is about to end, and keeps
-    /// the quad turned toward the camera.
-    /// </summary>
     private bool isShifting = false;
     private Material curMaterial;
     private Transform myTransform;
